@@ -1,0 +1,15 @@
+using System.Windows;
+
+namespace Cihaz_Takip
+{
+    /// <summary>
+    /// Interaction logic for NotifyWindow.xaml
+    /// </summary>
+    public partial class NotifyWindow : Window
+    {
+        public NotifyWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
