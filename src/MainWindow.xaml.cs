@@ -76,6 +76,15 @@ namespace Cihaz_Takip
             Giris();
         }
 
+        private void btn_KayitOl_Click(object sender, RoutedEventArgs e)
+        {
+            // SignUp shows its Owner again when it closes.
+            SignUp su = new SignUp();
+            su.Owner = this;
+            this.Visibility = Visibility.Hidden;
+            su.Show();
+        }
+
         private void form_login_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closing fires only on a real close, not when Giris hides the window.
