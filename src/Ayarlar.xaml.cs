@@ -33,7 +33,6 @@ namespace Cihaz_Takip
 
         private void btn_Kayit_Click(object sender, RoutedEventArgs e)
         {
-            bag.Doldur(cb_pozisyon);
             bag.SignUp(tb_adsoyad, tb_kadi2, tb_sifre2, tb_mail2, cb_pozisyon);
             MessageBox.Show("Kayıt Başarılı");
             tb_adsoyad.Clear();
@@ -56,6 +55,8 @@ namespace Cihaz_Takip
                 lbl.VerticalAlignment = VerticalAlignment.Center;
                 sp_kullaniciekle.Children.Add(lbl);
             }
+            else
+                bag.Doldur(cb_pozisyon);
         }
     }
 }
