@@ -47,7 +47,7 @@ namespace Cihaz_Takip
 
         private void ti_TumCihazlar_Loaded(object sender, RoutedEventArgs e)
         {
-           
+            bag.TumCihazlar(sp_TumCihazlar);
         }
 
         /// <summary>
