@@ -41,6 +41,6 @@ namespace Syncfusion.Pdf
             Graphics = new Graphics.PdfGraphics(page);
         }
 
-        public Graphics.PdfGraphics Graphics { get; }
+        internal Graphics.PdfGraphics Graphics { get; }
     }
 }
