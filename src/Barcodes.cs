@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace Cihaz_Takip
@@ -43,28 +45,29 @@ namespace Cihaz_Takip
         /// </summary>
         public void encode()
         {
-            StringBuilder text = new StringBuilder();
-            int sum = 0;
+            List<int> values = new List<int>();
             foreach (char c in (Data ?? "").ToUpperInvariant())
             {
                 int value = Characters.IndexOf(c);
-                if (value < 0)
-                    continue;
-                text.Append(c);
-                sum += value;
+                if (value >= 0)
+                    values.Add(value);
             }
-            if (text.Length == 0)
+            if (values.Count == 0)
             {
                 EncodedData = "";
                 HumanText = "";
                 return;
             }
             if (CheckDigit == YesNoEnum.Yes)
-                text.Append(Characters[sum % 43]);
+                values.Add(values.Sum() % 43);
 
+            StringBuilder text = new StringBuilder();
             StringBuilder encoded = new StringBuilder(Elements(StartStopPattern));
-            foreach (char c in text.ToString())
-                encoded.Append('t').Append(Elements(Patterns[Characters.IndexOf(c)]));
+            foreach (int value in values)
+            {
+                text.Append(Characters[value]);
+                encoded.Append('t').Append(Elements(Patterns[value]));
+            }
             encoded.Append('t').Append(Elements(StartStopPattern));
 
             EncodedData = encoded.ToString();
