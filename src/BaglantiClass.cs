@@ -50,8 +50,10 @@ namespace Cihaz_Takip
             int UserID = 0;
             if (Con.State != ConnectionState.Open)
                 Con.Open();
-            using (SqlCommand cmd = new SqlCommand("SELECT * FROM Tablo_Personel", Con))
+            using (SqlCommand cmd = new SqlCommand("SELECT * FROM Tablo_Personel WHERE P_KAdi=@kadi AND P_Sifre=@sifre", Con))
             {
+                cmd.Parameters.AddWithValue("@kadi", tb.Text);
+                cmd.Parameters.AddWithValue("@sifre", pb.Password);
                 using (SqlDataReader dr = cmd.ExecuteReader())
                 {
                     while (dr.Read())
@@ -246,11 +248,11 @@ namespace Cihaz_Takip
             }
             try
             {
-                string p1 = cb1.SelectedValue.ToString();
-                string p2 = cb2.SelectedValue.ToString();
-                string p3 = cb3.SelectedValue.ToString();
-                string p4 = cb4.SelectedValue.ToString();
-                string p5 = cb5.SelectedValue.ToString();
+                string p1 = Convert.ToString(cb1.SelectedValue);
+                string p2 = Convert.ToString(cb2.SelectedValue);
+                string p3 = Convert.ToString(cb3.SelectedValue);
+                string p4 = Convert.ToString(cb4.SelectedValue);
+                string p5 = Convert.ToString(cb5.SelectedValue);
                 if (cb1.SelectedIndex != 0 && cb2.SelectedIndex != 0 && cb3.SelectedIndex != 0 && cb4.SelectedIndex != 0 && cb5.SelectedIndex != 0)
                 {
                     SqlCommand cmd5 = new SqlCommand("INSERT INTO Tablo_Takim (PID1,PID2,PID3,PID4,PID5) VALUES ((select PID from Tablo_Personel WHERE P_AdiSadi=@p1),(select PID from Tablo_Personel WHERE P_AdiSadi=@p2),(select PID from Tablo_Personel WHERE P_AdiSadi=@p3),(select PID from Tablo_Personel WHERE P_AdiSadi=@p4),(select PID from Tablo_Personel WHERE P_AdiSadi=@p5))", Con);
@@ -304,8 +306,9 @@ namespace Cihaz_Takip
 
                 GC.Collect();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -427,9 +430,9 @@ namespace Cihaz_Takip
                 while (dr.Read())
                 {
                     names[i] = dr[0].ToString();
-                    if (names[i] == null)
-                        names[i] = "YOK";
                 }
+                if (names[i] == null)
+                    names[i] = "YOK";
                 dr.Close();
             }
 
@@ -464,9 +467,9 @@ namespace Cihaz_Takip
             catch (Exception)
             {
                 MessageBox.Show("Lütfen Boş Personel Alanlarını Yok Olarak Seçiniz.", "Uyarı", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
             }
 
-            using (Con)
             {
                 using (SqlCommand cmd = new SqlCommand("UPDATE Tablo_Olcum SET OlcumYeri=@yer,OlcumTuru=(select TurID from Tablo_Tur WHERE TurAdi=@tur),OlcumTarihi=@tarih,OlcumBitisTarihi=@bitis,RefNo=@ref WHERE OlcumID=@id", Con))
                 {
@@ -534,7 +537,10 @@ namespace Cihaz_Takip
                     GC.WaitForPendingFinalizers();
                 }
                 else
+                {
+                    dr.Close();
                     MessageBox.Show("Aynı seri numaralı veya aynı barkodlu cihaz olamaz.", "Hata", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             catch (Exception ex)
             {
@@ -577,6 +583,7 @@ namespace Cihaz_Takip
             {
                 kullanim.SelectedValue = dr["CihazTurAdi"].ToString();
             }
+            dr.Close();
             return id;
         }
 
@@ -694,7 +701,7 @@ namespace Cihaz_Takip
 
             try
             {
-                using (SqlCommand cmd = new SqlCommand("select DISTINCT OlcumID,AlinacakTarih from Tablo_Atanan order by AlinacakTarih DESC", Con))
+                using (SqlCommand cmd = new SqlCommand("select DISTINCT OlcumID,AlinacakTarih,BirakilacakTarih from Tablo_Atanan order by AlinacakTarih DESC,OlcumID,BirakilacakTarih", Con))
                 {
                     using (SqlDataReader dr = cmd.ExecuteReader())
                     {
@@ -720,7 +727,7 @@ namespace Cihaz_Takip
 
             try
             {
-                using (SqlCommand cmd = new SqlCommand("select DISTINCT OlcumID,BirakilacakTarih from Tablo_Atanan order by BirakilacakTarih DESC", Con))
+                using (SqlCommand cmd = new SqlCommand("select DISTINCT OlcumID,AlinacakTarih,BirakilacakTarih from Tablo_Atanan order by AlinacakTarih DESC,OlcumID,BirakilacakTarih", Con))
                 {
                     using (SqlDataReader dr = cmd.ExecuteReader())
                     {
@@ -773,17 +780,18 @@ namespace Cihaz_Takip
                         while (dr.Read())
                         {
 
-                            lb.Items.Add(dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString());
+                            if (!lb.Items.Contains(dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString()))
+                                lb.Items.Add(dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString());
 
 
 
                         }
                         dr.Close();
                         parametreid.Dispose();
-                        Con.Close();
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
                     }
+                    Con.Close();
                 }
                 else
                 {
@@ -975,7 +983,7 @@ namespace Cihaz_Takip
             }
             for (int i = 0; i < lb.Items.Count; i++)
             {
-                if (!AtamaKontrol(Convert.ToInt16(lb.Items[i].ToString().Split(' ')[0]), olcumid))
+                if (!AtamaKontrol(Convert.ToInt32(lb.Items[i].ToString().Split(' ')[0]), olcumid))
                 {
                     using (SqlCommand cmd1 = new SqlCommand("INSERT INTO Tablo_Alinan (CihazID,TID,OlcumID,AlindigiTarihSaat,Durum,AlanPID) VALUES((SELECT CihazID FROM Tablo_Cihaz WHERE CihazSeriNo=@cid),(SELECT TID FROM Tablo_Olcum WHERE OlcumID=@oid),@oid,@tarih,1,@kisiid)", Con))
                     {
@@ -1238,7 +1246,7 @@ namespace Cihaz_Takip
                             {
                                 inner_conn.Open();
                                 cmd2.Parameters.AddWithValue("@cid", int.Parse(lb_source.Items[i].ToString().Split(' ')[0]));
-                                cmd2.Parameters.AddWithValue("@oid", Convert.ToInt16(dr["OlcumID"]));
+                                cmd2.Parameters.AddWithValue("@oid", Convert.ToInt32(dr["OlcumID"]));
                                 cmd2.Parameters.AddWithValue("@tarih", dr["OlcumTarihi"].ToString());
                                 cmd2.Parameters.AddWithValue("@tarih2", dr["OlcumBitisTarihi"].ToString());
                                 cmd2.ExecuteNonQuery();
@@ -1268,6 +1276,7 @@ namespace Cihaz_Takip
                 SqlDataAdapter adp1 = new SqlDataAdapter("SELECT TOP (20)CihazAdi,CihazSeriNo,KalibrasyonTarihi,PlanlamaTarihi,KullanimDurumu FROM Tablo_Cihaz ORDER BY CihazSeriNo", conn222);
                 DataTable dt = new DataTable();
                 adp1.Fill(dt);
+                conn222.Close();
                 return dt;
             }
             catch (Exception ex)
