@@ -176,6 +176,7 @@ namespace Cihaz_Takip
                     }
                     // This is a relative path, so the file lands in the current working directory.
                     document.Save("output.pdf");
+                    document.Close(true);
                 }
             }
         }

@@ -72,9 +72,15 @@ namespace Cihaz_Takip
 
         private void btn_Kaydet_Click(object sender, RoutedEventArgs e)
         {
+            // Both pickers must hold a date, since SelectedDate.Value throws on null; nothing is
+            // saved, not even the team, until they do.
+            if (dp_Tarih.SelectedDate == null || dp_bitisTarih.SelectedDate == null)
+            {
+                MessageBox.Show("Lütfen Ölçüm Tarihlerini Seçiniz.", "Uyarı", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
             bag.TakimOlustur(cb_P1, cb_P2, cb_P3, cb_P4, cb_P5);
-            // Start and end dates are sent as dd-MM-yyyy text with the invariant culture. Both
-            // pickers must hold a date, since SelectedDate.Value throws on null.
+            // Start and end dates are sent as dd-MM-yyyy text with the invariant culture.
             bag.OlcumKaydet(tb_OlcumYeri.Text, cb_Tur.SelectedValue.ToString(), dp_Tarih.SelectedDate.Value.ToString("dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture), dp_bitisTarih.SelectedDate.Value.ToString("dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture));
 
             tb_OlcumYeri.Clear();
@@ -174,7 +180,9 @@ namespace Cihaz_Takip
         private void btn_Guncelle_Click(object sender, RoutedEventArgs e)
         {
             var selectedItem = tree2.SelectedItem as System.Data.DataRowView;
-            // No null check here: Güncelle needs a row selected in tree2 first.
+            // Güncelle does nothing until a row is selected in tree2.
+            if (selectedItem == null)
+                return;
             valueOfItem = selectedItem[0].ToString();
 
             // The update sends dates as yyyy-MM-dd, a different layout from the dd-MM-yyyy used
@@ -199,9 +207,7 @@ namespace Cihaz_Takip
             valueOfItem = selectedItem[0].ToString();
 
             bag.OlcumBilgileriGetir(valueOfItem, tb_OlcumGor, tb_TurGor, tb_TarihGor, tb_RefGor);
-            // The id is converted to a 16-bit integer, so ids above 32767 make Convert.ToInt16
-            // throw an OverflowException.
-            lb_Atananlar.ItemsSource = bag.AtananCihazGetir(Convert.ToInt16(valueOfItem));
+            lb_Atananlar.ItemsSource = bag.AtananCihazGetir(Convert.ToInt32(valueOfItem));
         }
 
         private void acb_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -293,9 +299,11 @@ namespace Cihaz_Takip
 
         private void lb_Atananlar_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // The measurement id comes from tv_Gor's selection; a device double-clicked with no
-            // tree row selected throws here.
+            // The measurement id comes from tv_Gor's selection; a double-click with no tree row
+            // selected does nothing.
             var selectedItem = tv_Gor.SelectedItem as System.Data.DataRowView;
+            if (selectedItem == null)
+                return;
             valueOfItem = selectedItem[0].ToString();
 
             if(lb_Atananlar.SelectedItem!=null)
@@ -306,7 +314,7 @@ namespace Cihaz_Takip
                 
                 // The list is reloaded from the database after removal rather than editing the
                 // bound source.
-                lb_Atananlar.ItemsSource = bag.AtananCihazGetir(Convert.ToInt16(valueOfItem));
+                lb_Atananlar.ItemsSource = bag.AtananCihazGetir(Convert.ToInt32(valueOfItem));
                 lb_Atananlar.Items.Refresh();
             }
         }
@@ -326,6 +334,8 @@ namespace Cihaz_Takip
         private void btn_Sil_Click(object sender, RoutedEventArgs e)
         {
             var selectedItem = tree2.SelectedItem as System.Data.DataRowView;
+            if (selectedItem == null)
+                return;
             valueOfItem = selectedItem[0].ToString();
 
             // OlcumBitir ends the selected measurement, then all three trees are reloaded so they

@@ -95,8 +95,10 @@ namespace Cihaz_Takip
         private void dp_Date_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
             sp_table.Children.Clear();
-            // Clearing the picker leaves SelectedDate null, and .Value then throws. The date is
-            // formatted as yyyy-MM-dd with the current culture.
+            // Clearing the picker leaves SelectedDate null, and the table then stays empty. The
+            // date is formatted as yyyy-MM-dd with the current culture.
+            if (dp_Date.SelectedDate == null)
+                return;
             string tarih = dp_Date.SelectedDate.Value.ToString("yyyy-MM-dd");
             bag.Cihazİzle(tarih, sp_table);
         }

@@ -48,7 +48,7 @@ namespace Cihaz_Takip
            
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "Hata", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -90,6 +90,7 @@ namespace Cihaz_Takip
             // Closing fires only on a real close, not when Giris hides the window.
             Application app = Application.Current;
             app.Exit += new ExitEventHandler(App_Exit);
+            app.Shutdown();
         }
         void App_Exit(object sender, ExitEventArgs e)
         {

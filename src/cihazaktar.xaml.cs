@@ -66,17 +66,16 @@ namespace Cihaz_Takip
                     MessageBoxResult res = MessageBox.Show("Seçilen Cihazları Aktarmak İstiyor Musunuz ?", "Uyarı", MessageBoxButton.YesNo, MessageBoxImage.Question);
                     if (res == MessageBoxResult.Yes)
                     {
-                        // The success message shows only if CihazAktar returns without throwing,
-                        // and any exception is swallowed with no message.
+                        // The success message shows only if CihazAktar returns without throwing;
+                        // an exception's message is shown instead.
                         baglanti.CihazAktar(cb_to.SelectedValue.ToString(), lb_to);
                         MessageBox.Show("Aktarma İşlemi Başarılı", "Uyarı", MessageBoxButton.OK, MessageBoxImage.Information);
 
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
-                    
+                    MessageBox.Show(ex.Message, "Hata", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }

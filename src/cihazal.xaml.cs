@@ -147,6 +147,8 @@ namespace Cihaz_Takip
 
             atananlar = bag.AtananCihazGetir(Olcumid);
              lb_Atananlar.ItemsSource=atananlar;
+            // Devices scanned for the job picked before belong to that job, not to this one.
+            lb_Alinanlar.Items.Clear();
             serials.Clear();
             // serials is rebuilt only once the list box is loaded. Otherwise it stays empty and no
             // scan can match until a job is picked again.
@@ -260,6 +262,8 @@ namespace Cihaz_Takip
             // Lists the devices this user has checked out for the selected job, which feeds
             // serials2 when the tab is clicked.
             lb_Alinmislar.ItemsSource = bag.AlinanCihazGetir(id, Olcumid);
+            // serials2 and the return list follow the new job, as when the tab is clicked.
+            TabItem_MouseLeftButtonUp(Itree, null);
         }
 
        

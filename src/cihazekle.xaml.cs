@@ -35,9 +35,9 @@ namespace Cihaz_Takip
             brush.ImageSource = temp;
             Background = brush;
 
-            // The index is set before TurDoldur fills the combo box.
-            cb_CihazTur.SelectedIndex = 0;
+            // The index is set after TurDoldur fills the combo box, so the first type is selected.
             bag.TurDoldur(cb_CihazTur);
+            cb_CihazTur.SelectedIndex = 0;
             bag.ParametreDoldur(cb_CihazKullanim);
         }
 
@@ -72,6 +72,7 @@ namespace Cihaz_Takip
                 // Resetting sayac means the next Getir press loads a device again and does not
                 // save one.
                 sayac = 0;
+                btn_Guncelle.Content = "Getir";
             }
             catch (Exception)
             {

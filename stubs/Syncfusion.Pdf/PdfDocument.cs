@@ -17,6 +17,11 @@ namespace Syncfusion.Pdf
         {
             document.Save(fileName);
         }
+
+        public void Close(bool completely)
+        {
+            document.Close();
+        }
     }
 
     public class PdfPageCollection
