@@ -780,8 +780,9 @@ namespace Cihaz_Takip
                         while (dr.Read())
                         {
 
-                            if (!lb.Items.Contains(dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString()))
-                                lb.Items.Add(dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString());
+                            string cihaz = dr["CihazSeriNo"] + " - " + dr["CihazAdi"].ToString();
+                            if (!lb.Items.Contains(cihaz))
+                                lb.Items.Add(cihaz);
 
 
 
